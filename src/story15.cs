@@ -74,9 +74,7 @@ public class story15 : MonoBehaviour {
 				text = "不对，我的手呢?我连手都没有了该怎么举剑啊！";
 			if(i == 8)
 				text = "不过这也没问题，只要我还可以移动，我就一定会去拯救国王！";
-			// Index 8 also matches this branch, and its text replaces the one set just above in
-			// the same frame.
-			if(i >= 8){
+			if(i >= 9){
 				text = "看我跳跃！！！！啊啊啊啊啊";
 				obj.transform.position = Vector3.Lerp(obj.transform.position,target.position,Time.deltaTime * 5);
 			}

@@ -61,9 +61,7 @@ public class storyOP : MonoBehaviour {
 					text = "别说用武器了，他们现在就算想从在我们头上踩死我们都不可能！";
 				if(i == 3)
 					text = "这下他们彻底丧失战斗力了，哈哈哈哈哈";
-				// Index 3 also matches here, so its line is replaced in the same frame and the
-				// toast shows instead.
-				if(i >= 3){
+				if(i >= 4){
 					text = "干杯！！！！";
 					obj.transform.position = Vector3.Lerp(obj.transform.position,target.position,Time.deltaTime * 5);
 				}
