@@ -27,7 +27,9 @@ static class Scene
         playerconfig.superTime = playerconfig.dead = playerconfig.preDead = playerconfig.timeover = false;
         playerconfig.hp = 0;
         stageOver.stageO = stageOverLast.stageO = bonusMode.start = moveLand.chk = false;
-        storyboss3.talkMode = storystage7.talkMode = false;
+        storyboss3.talkMode = storystage7.talkMode = fire.start = false;
+        cameraSmooth2D.cameraShake = lightapper.lightDark = false;
+        enemy_boss2.hp = enemy_boss3.hp = 0;
         var camera = Make("Main Camera", 0, 0, "MainCamera");
         camera.AddComponent<Camera>();
         camera.AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
