@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 [System.Serializable]
 public class cameraFade : MonoBehaviour {
-    public float fadeSpeed = 2;//每秒不透明度变化
+    public float fadeSpeed = 5;//每秒不透明度变化
     public float alpha;//黑幕不透明度
     private float target;
 

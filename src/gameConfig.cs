@@ -7,7 +7,7 @@ using UnityEngine;
 [System.Serializable]
 public class gameConfig : MonoBehaviour {
     [System.NonSerialized]
-    public static string language = "ChineseSimplified";
+    public static string language = Application.systemLanguage.ToString();
     [System.NonSerialized]
     public static string plantform = "";
     [System.NonSerialized]

@@ -332,11 +332,10 @@ public class storyboss3 : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator gameStart4 () {
-		// This advances progress only when world 3 is the furthest reached, and saves before the
-		// fade.
+		// This advances progress only when world 3 is the furthest reached, and saves after the
+		// star, before the level loads.
 		if(gameConfig.worldMostNumber == 3)
 			gameConfig.worldMostNumber = 4;
-		gameConfig.saveStageDate();
 		yield return new WaitForSeconds(2);
 		Camera.main.SendMessage("fadeOut");
 		yield return new WaitForSeconds(2);	
@@ -347,6 +346,7 @@ public class storyboss3 : MonoBehaviour {
 			gameConfig.allStar ++;
 			gameConfig.powerPoint --;
 		}
+		gameConfig.saveStageDate();
 		Application.LoadLevel("world4");
 	}
 	

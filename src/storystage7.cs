@@ -126,9 +126,7 @@ public class storystage7 : MonoBehaviour {
                 if (Input.GetButtonDown("Jump")&&startTalk)i++;
                 if (Input.GetButton("Fire1")&&startTalk)i++;
 
-                // A click advances even when startTalk is false, so clicks during the chase can
-                // push i off 101/201/... before the coroutines check it.
-                if (Input.GetMouseButtonDown(0))i++;
+                if (Input.GetMouseButtonDown(0)&&startTalk)i++;
 
                 if (gameConfig.language == "ChineseTraditional"){
 

@@ -142,6 +142,8 @@ namespace UnityEngine
     public static class Application
     {
         internal static string pending;
+        /// <summary>The device's language; the host sets it before the game starts.</summary>
+        public static SystemLanguage systemLanguage = SystemLanguage.ChineseSimplified;
         public static bool quitRequested { get; internal set; }
 
         /// <summary>No scenes are written: the level loaded at the end of the frame is named by its index.</summary>
@@ -149,6 +151,8 @@ namespace UnityEngine
         public static void LoadLevel(string name) => pending = name;
         public static void Quit() => quitRequested = true;
     }
+
+    public enum SystemLanguage { ChineseSimplified, ChineseTraditional }
 
     /// <summary>Kept in memory for as long as the process runs.</summary>
     public static class PlayerPrefs

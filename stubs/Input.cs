@@ -17,7 +17,12 @@ namespace UnityEngine
         }
 
         public static void SetAxis(string axisName, float value) => axes[axisName] = value;
-        public static void SetTouches(params Touch[] fingers) => touches = new List<Touch>(fingers);
+        /// <summary>While a finger is down, the mouse follows the first one, as Unity simulates.</summary>
+        public static void SetTouches(params Touch[] fingers)
+        {
+            touches = new List<Touch>(fingers);
+            if (touches.Count > 0) mousePosition = touches[0].position;
+        }
 
         public static bool GetKey(string name) => held.Contains(name);
         public static bool GetButton(string buttonName) => held.Contains(buttonName);

@@ -140,6 +140,16 @@ public class PlayTests
     }
 
     [Fact]
+    public void ATapOnThePauseButtonPauses()
+    {
+        var p = Stage();
+        p.GetComponent<playerControls>().pauseUI = Scene.Make("pause");
+        Input.SetTouches(new Touch { position = new Vector2(900, Screen.height - 48), phase = TouchPhase.Began });
+        Engine.Frame();
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
     public void World1HasNoPauseButtonButFire3Pauses()
     {
         var p = Stage(0, 0, "world1");
@@ -184,6 +194,19 @@ public class PlayTests
         Assert.Equal(2, gameConfig.player);
         Assert.True(playerControls.cancontrol);
         Assert.Equal(0, Scene.Fade);
+    }
+
+    [Fact]
+    public void TheScreenIsBlackWhenTheDeadPlayerIsMoved()
+    {
+        Scene.Fresh();
+        var p = Scene.Player();
+        Engine.Frame();
+        Scene.Enter(p, Scene.Make("save", 6, 0, "savepoint"));
+        Scene.Enter(p, Scene.Make("enemy", 0, 0, "enemy"));
+        for (int n = 0; n < 120 && p.transform.position.x != 6; n++) Engine.Frame();
+        Assert.Equal(6, p.transform.position.x);
+        Assert.Equal(1, Scene.Fade);
     }
 
     [Fact]

@@ -299,6 +299,17 @@ public class StoryTests
     }
 
     [Fact]
+    public void Boss3FinaleSavesTheStarItGrants()
+    {
+        var s = Boss<storyboss3>("ChineseSimplified");
+        s.StartCoroutine(s.gameStart4());
+        Scene.Run(4.2f);
+        Assert.Equal(1, PlayerPrefs.GetInt("stage9"));
+        Assert.Equal(1, PlayerPrefs.GetInt("allStar"));
+        Assert.Equal(9, PlayerPrefs.GetInt("powerPoint"));
+    }
+
+    [Fact]
     public void Boss3TauntsAfterADeathAndShortensTheTalkAfterThree()
     {
         var s = Boss<storyboss3>("ChineseTraditional");
@@ -336,6 +347,21 @@ public class StoryTests
             Scene.Run(wait);
         }
         Assert.Equal("旁白：虽然不太明白，但是兔君不见了呢，那就算过关了吧", Scene.Shown);
+    }
+
+    [Fact]
+    public void TapsDuringTheChaseLeaveTheTauntToItsTimer()
+    {
+        Boss<storystage7>("ChineseSimplified");
+        Scene.Press("Jump", 7);
+        Scene.Run(0.6f);
+        storystage7.talkMode = true;
+        Engine.Frame();
+        Scene.Click(800, 100);
+        Scene.Run(2.1f);
+        storystage7.talkMode = true;
+        Engine.Frame();
+        Assert.Equal("居然这样都能过来，看我仍萝卜砸死你！", Scene.Shown);
     }
 
     [Fact]
