@@ -7,8 +7,7 @@ public class br : MonoBehaviour {
 
     public virtual void Update()
     {
-        if( Input.GetKey("h")){
-            // GetKey fires every frame the key is held, starting a new coroutine each frame.
+        if( Input.GetKeyDown("h")){
             StartCoroutine(startgame());
         }
     }

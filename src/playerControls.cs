@@ -262,9 +262,8 @@ public class playerControls : MonoBehaviour{
                     this.moveDirection = (int)0;
                 }
                 // Walking jump: Jump without Fire1, or with Fire1 while standing still. A touch
-                // jump while standing still also counts. Because && binds tighter than ||, canJump
-                // does not gate the touch case.
-                if(playerControls.canJump && Input.GetButtonDown("Jump") && (!Input.GetButton("Fire1") || Input.GetButton("Fire1") && this.velocity.x == 0) || this.touchJumpDown && this.velocity.x == 0) {
+                // jump while standing still also counts. canJump gates both.
+                if(playerControls.canJump && (Input.GetButtonDown("Jump") && (!Input.GetButton("Fire1") || Input.GetButton("Fire1") && this.velocity.x == 0) || this.touchJumpDown && this.velocity.x == 0)) {
                     // Clearing drag.y lets the gravity branch below take over vertical speed
                     // instead of copying the platform's speed.
                     playerControls.drag.y = 0;
@@ -274,7 +273,7 @@ public class playerControls : MonoBehaviour{
                     this.jumpEnable = true;
                     this.anim.SetBool("jump", true);
                 }
-                if(playerControls.canJump && Input.GetButtonDown("Jump") && Input.GetButton("Fire1") && this.velocity.x != 0 || this.touchJumpDown && this.velocity.x != 0) {
+                if(playerControls.canJump && (Input.GetButtonDown("Jump") && Input.GetButton("Fire1") && this.velocity.x != 0 || this.touchJumpDown && this.velocity.x != 0)) {
                     playerControls.drag.y = 0;
                     this.velocity.y = this.runJump;
                     moveLand.chk = false;
@@ -377,7 +376,8 @@ public class playerControls : MonoBehaviour{
             this.touchJumpDown = false;
         }
         if(Input.GetButtonDown("Fire3") && playerControls.cancontrol) {
-            playerControls.cancontrol = false;
+            // Control is locked only by a press that pauses; one that resumes leaves it on.
+            playerControls.cancontrol = gameConfig.pauseMode;
             this.gamePause();
         }
         // Restarts the camera music whenever it ends, unless paused, so it keeps looping.

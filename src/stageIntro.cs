@@ -91,6 +91,7 @@ public class stageIntro : MonoBehaviour {
 	 }
     public IEnumerator intoStage(string stagename)//进入关卡
 	{
+		canIntro = false;
 		// The key is spelled "woridName", and anything that reads it back must use the same
 		// spelling.
 		PlayerPrefs.SetString("woridName",SceneManager.GetActiveScene().name);//保存关卡所在世界名称

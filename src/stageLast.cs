@@ -17,9 +17,8 @@ public float m_fScaleHeight;
 		getNewScore ();
     }
 public void getNewScore(){
-	// Without the "startSences" key, highScore is overwritten even if lower. Otherwise it is
-	// written only when beaten.
-	if (!PlayerPrefs.HasKey ("startSences")) {//是否有保存文件
+	// The first total is saved as highScore; after that it is written only when beaten.
+	if (!PlayerPrefs.HasKey ("highScore")) {//是否有保存的最高分
 			PlayerPrefs.SetInt ("highScore", totalScore);
 		} else {
 			if (totalScore > PlayerPrefs.GetInt ("highScore")) {//判断保存的分数大于之前的分数时

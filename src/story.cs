@@ -48,7 +48,7 @@ public class story : MonoBehaviour {
 		if(talkMode){
 			if(Input.GetButtonDown("Jump"))
 				i ++;
-			if(Input.GetButton("Fire1"))
+			if(Input.GetButtonDown("Fire1"))
 				i++;
 			// Only a tap with an active touch sets touchTips. A plain mouse click does not advance
 			// the line here.

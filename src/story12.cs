@@ -42,7 +42,7 @@ public class story12 : MonoBehaviour {
 		if(talkMode){
 			if(Input.GetButtonDown("Jump"))
 				i ++;
-			if(Input.GetButton("Fire1"))
+			if(Input.GetButtonDown("Fire1"))
 				i++;
 			if(Input.GetMouseButtonDown(0))
 				i ++;

@@ -51,7 +51,7 @@ public class story15 : MonoBehaviour {
 		if(talkMode && talkSave){
 			if(Input.GetButtonDown("Jump"))
 				i ++;
-			if(Input.GetButton("Fire1"))
+			if(Input.GetButtonDown("Fire1"))
 				i++;
 			if(Input.GetMouseButtonDown(0))
 				i ++;

@@ -44,7 +44,7 @@ public class storyOP : MonoBehaviour {
 		if(talkMode){
 			if(Input.GetButtonDown("Jump"))
 				i ++;
-			if(Input.GetButton("Fire1"))
+			if(Input.GetButtonDown("Fire1"))
 				i++;
 			// Text updates only on frames without a touch tap. On a tap frame the previous line
 			// stays until the next frame.

@@ -23,6 +23,7 @@ public class storyWorld2 : MonoBehaviour {
     private float fireRate=0.2f;
     private float nextFire;
     private float audioValue=1;
+    private bool ending;
 
     public virtual void Start () {
         talkMode = false;
@@ -44,7 +45,7 @@ public class storyWorld2 : MonoBehaviour {
     public virtual void Update () {
         if(talkMode){
             if(Input.GetButtonDown("Jump"))i++;
-            if(Input.GetButton("Fire1"))i++;
+            if(Input.GetButtonDown("Fire1"))i++;
             // On touch devices a tap both advances and skips the text update for that frame.
             if(Input.GetMouseButtonDown(0)&&Input.touchCount>0){
                touchTips=true;
@@ -72,10 +73,10 @@ public class storyWorld2 : MonoBehaviour {
             }
 
            // Fires once obj is within 0.5 below target. The check runs every frame after that,
-           // starting another coroutine each time.
+           // fading the music; the coroutine starts only the first time.
            if (obj.transform.position.y-target.position.y>-0.5f)
            {
-               StartCoroutine(gameStart());
+               if(!ending){ ending = true; StartCoroutine(gameStart()); }
 
                     if (Time.time > nextFire)
                     {

@@ -51,8 +51,8 @@ public class storyboss3 : MonoBehaviour {
 	}
 	
 	public virtual void LateUpdate(){
-		// This runs every frame while the player is dead, so playerDead counts frames, not deaths.
-		// It jumps to the taunt at 500 if talking, otherwise it restarts the intro at 0.
+		// playerconfig clears dead on its next Update, so this runs once a death. It jumps to the
+		// taunt at 500 if talking, otherwise it restarts the intro at 0.
 		if(playerconfig.dead){
 			if(talkMode)
 				i = 500;
@@ -85,7 +85,7 @@ public class storyboss3 : MonoBehaviour {
 
 			if(Input.GetButtonDown("Jump"))
 				i ++;
-			if(Input.GetButton("Fire1"))
+			if(Input.GetButtonDown("Fire1"))
 				i++;
 			if(Input.GetMouseButtonDown(0))
 				i ++;
@@ -104,6 +104,7 @@ public class storyboss3 : MonoBehaviour {
 					text = "所以這次我决定飛行了";
 				if(i == 2 && playerDead >= 3){
 					text = "接著死吧";
+					i = 8;
 					StartCoroutine(gameStart1());
 				}
 				if(i == 3 && playerDead < 3)
@@ -114,10 +115,12 @@ public class storyboss3 : MonoBehaviour {
 					text = "我决定用炸彈炸死你";
 				if(i == 6 && playerDead < 3)
 					text = "開始吧";
-				// Any input that pushes i past 7 in one frame misses this start. Each frame that
-				// sits at 7 starts another coroutine.
-				if(i == 7)
+				// Any input that pushes i past 7 in one frame misses this start. Each start moves i
+				// past its line, so the round starts once while the coroutine waits.
+				if(i == 7){
+					i = 8;
 					StartCoroutine(gameStart1());
+				}
 					
 				if(i == 101 && playerDead < 3){
 					audiodown();
@@ -137,6 +140,7 @@ public class storyboss3 : MonoBehaviour {
 				}
 				if(i == 103){
 					text = "再来！";
+					i = 104;
 				    StartCoroutine(gameStart2());
 				}
 					
@@ -155,6 +159,7 @@ public class storyboss3 : MonoBehaviour {
 				if(i == 203){
 					audiodown();
 					text = "准备受死吧！";
+					i = 204;
 					StartCoroutine(gameStart3());
 				}
 					
@@ -169,8 +174,12 @@ public class storyboss3 : MonoBehaviour {
 				if(i == 303){
 					audiodown();
 					text = "哈哈哈哈哈";
+					i = 304;
 					StartCoroutine(gameStart4());
 				}
+				// The music keeps fading while gameStart4 waits to load world4.
+				if(i == 304)
+					audiodown();
 
 				if(i == 500)
 					text = "笑死我了，刚才你是怎么死的，哈哈哈哈";
@@ -191,6 +200,7 @@ public class storyboss3 : MonoBehaviour {
 					text = "所以这次我决定飞行了";
 				if(i == 2 && playerDead >= 3){
 					text = "接着死吧";
+					i = 8;
 					StartCoroutine(gameStart1());
 				}
 				if(i == 3 && playerDead < 3)
@@ -201,8 +211,10 @@ public class storyboss3 : MonoBehaviour {
 					text = "我决定用炸弹炸死你";
 				if(i == 6 && playerDead < 3)
 					text = "开始吧";
-				if(i == 7)
+				if(i == 7){
+					i = 8;
 					StartCoroutine(gameStart1());
+				}
 					
 				if(i == 101 && playerDead < 3){
 					audiodown();
@@ -222,6 +234,7 @@ public class storyboss3 : MonoBehaviour {
 				}
 				if(i == 103){
 					text = "再来！";
+					i = 104;
 				    StartCoroutine(gameStart2());
 				}
 					
@@ -240,6 +253,7 @@ public class storyboss3 : MonoBehaviour {
 				if(i == 203){
 					audiodown();
 					text = "准备受死吧！";
+					i = 204;
 					StartCoroutine(gameStart3());
 				}
 					
@@ -254,8 +268,11 @@ public class storyboss3 : MonoBehaviour {
 				if(i == 303){
 					audiodown();
 					text = "哈哈哈哈哈";
+					i = 304;
 					StartCoroutine(gameStart4());
 				}
+				if(i == 304)
+					audiodown();
 
 				if(i == 500)
 					text = "笑死我了，刚才你是怎么死的，哈哈哈哈";

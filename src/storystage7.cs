@@ -121,10 +121,8 @@ public class storystage7 : MonoBehaviour {
                     tarCamera1.GetComponent<Camera>().orthographicSize = Mathf.Lerp(tarCamera1.GetComponent<Camera>().orthographicSize, 9.0f, Time.deltaTime * smoothTime);
                 }
 
-                // Fire1 uses GetButton, not GetButtonDown, so holding it advances one step every
-                // frame.
                 if (Input.GetButtonDown("Jump")&&startTalk)i++;
-                if (Input.GetButton("Fire1")&&startTalk)i++;
+                if (Input.GetButtonDown("Fire1")&&startTalk)i++;
 
                 if (Input.GetMouseButtonDown(0)&&startTalk)i++;
 

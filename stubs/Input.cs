@@ -25,6 +25,7 @@ namespace UnityEngine
         }
 
         public static bool GetKey(string name) => held.Contains(name);
+        public static bool GetKeyDown(string name) => GetButtonDown(name);
         public static bool GetButton(string buttonName) => held.Contains(buttonName);
         public static bool GetButtonDown(string buttonName) => held.Contains(buttonName) && !heldLastFrame.Contains(buttonName);
         public static bool GetButtonUp(string buttonName) => !held.Contains(buttonName) && heldLastFrame.Contains(buttonName);

@@ -121,6 +121,12 @@ public class PlayTests
         Finger(800, TouchPhase.Began);
         Finger(800, TouchPhase.Stationary);
         Assert.True(p.transform.position.y > 0);
+        Input.SetTouches();
+        Scene.Run(2);
+        playerControls.canJump = false;
+        Finger(800, TouchPhase.Began);
+        Finger(800, TouchPhase.Stationary);
+        Assert.Equal(0, p.transform.position.y);
     }
 
     [Fact]
@@ -132,9 +138,9 @@ public class PlayTests
         Assert.Equal(0, Time.timeScale);
         Assert.False(Scene.Music.isPlaying);
         Assert.NotNull(GameObject.Find("pause(Clone)"));
-        p.SendMessage("gamePause");
-        Engine.Frame();
+        Scene.Press("Fire3");
         Assert.Equal(1, Time.timeScale);
+        Assert.True(playerControls.cancontrol);
         Assert.True(Scene.Music.isPlaying);
         Assert.Null(GameObject.Find("pause(Clone)"));
     }
@@ -436,11 +442,10 @@ public class PlayTests
         Assert.Equal("super mode 都会死你真是天才，再多加一次", text.text);
     }
 
-    static void ScoreScreen(int highScore, bool saved)
+    static void ScoreScreen(int highScore)
     {
         Scene.Fresh("stageLast");
-        PlayerPrefs.SetInt("highScore", highScore);
-        if (saved) PlayerPrefs.SetString("startSences", "stage3");
+        if (highScore > 0) PlayerPrefs.SetInt("highScore", highScore);
         gameConfig.player = 3;
         gameConfig.jiongBi = 250;
         var score = Scene.Make("score");
@@ -452,7 +457,7 @@ public class PlayTests
     [Fact]
     public void ScoreScreenTotalsLivesAndCoinsAndTheLeaderboardNeedsASignIn()
     {
-        ScoreScreen(900, false);
+        ScoreScreen(0);
         Assert.Equal(550, PlayerPrefs.GetInt("highScore"));
         var labels = GUI.drawn.FindAll(d => d.kind == "label").ConvertAll(d => d.text);
         Assert.Equal(new[] { "人数 3 X 100 = 300分  Z币 250分", "总分 550分" }, labels);
@@ -462,11 +467,11 @@ public class PlayTests
     }
 
     [Fact]
-    public void WithASaveTheHighScoreIsOnlyBeaten()
+    public void ASavedHighScoreIsOnlyBeaten()
     {
-        ScoreScreen(900, true);
+        ScoreScreen(900);
         Assert.Equal(900, PlayerPrefs.GetInt("highScore"));
-        ScoreScreen(100, true);
+        ScoreScreen(100);
         Assert.Equal(550, PlayerPrefs.GetInt("highScore"));
     }
 }

@@ -21,7 +21,7 @@ static class Scene
         gameConfig.stages = new int[10];
         gameConfig.powerPoint = 10;
         gameConfig.worldMostNumber = 1;
-        playerControls.cancontrol = true;
+        playerControls.cancontrol = playerControls.canJump = true;
         playerControls.drag = Vector3.zero;
         playerControls.deadRecover = playerControls.stop = false;
         playerconfig.superTime = playerconfig.dead = playerconfig.preDead = playerconfig.timeover = false;
@@ -60,13 +60,13 @@ static class Scene
 
     public static void Run(float seconds) => Engine.Frames((int)Math.Round(seconds * 60));
 
-    /// <summary>Holds a button, key or mouse button for one frame, then lets it go for one.</summary>
-    public static void Press(string name, int times = 1)
+    /// <summary>Holds a button, key or mouse button for one frame (or more), then lets it go for one.</summary>
+    public static void Press(string name, int times = 1, int frames = 1)
     {
         for (int n = 0; n < times; n++)
         {
             Input.Hold(name, true);
-            Engine.Frame();
+            Engine.Frames(frames);
             Input.Hold(name, false);
             Engine.Frame();
         }

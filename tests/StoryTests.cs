@@ -157,7 +157,8 @@ public class StoryTests
     {
         Scene.Fresh();
         var talk = Talk<story>();
-        Scene.Press("Jump", 14);
+        Scene.Press("Fire1", 1, 10);
+        Scene.Press("Jump", 13);
         Assert.Equal("我们只能分头行动了，感觉你还比我更灵活，因为我只能跳", Scene.Shown);
         Tap();
         Assert.Equal("我先跳了！！哇啊啊啊啊救命啊", Scene.Shown);
@@ -172,7 +173,9 @@ public class StoryTests
         var talk = Talk<story12>();
         Scene.Click(10, 10);
         Assert.Equal("哦对了，看来我们是乱入到了挑战模式里了", Scene.Shown);
-        Scene.Press("Jump", 6);
+        Scene.Press("Fire1", 1, 10);
+        Assert.Equal("我发现这里除了普通关卡外，还有挑战关卡", Scene.Shown);
+        Scene.Press("Jump", 5);
         Assert.Equal("加油哦！", Scene.Shown);
         AssertMovesThenHandsBackControl(talk);
     }
@@ -271,7 +274,9 @@ public class StoryTests
         Assert.Equal("哈哈哈哈，我又回来了", Scene.Shown);
         Assert.Equal(9, Camera.main.orthographicSize, 2);
         Assert.False(playerControls.cancontrol);
-        Scene.Press("Jump", 7);
+        Scene.Press("Fire1", 1, 10);
+        Assert.Equal("上次我居然不小心跳坑死掉了", Scene.Shown);
+        Scene.Press("Jump", 6);
         Scene.Run(1.2f);
         Assert.Equal(3, enemy_boss3.hp);
         Assert.True(Scene.Music.isPlaying);
@@ -284,6 +289,7 @@ public class StoryTests
         Scene.Press("Jump");
         Scene.Run(1.2f);
         Assert.Equal(2, enemy_boss3.hp);
+        Assert.Equal(2, Scene.Music.played.Count);
         storyboss3.talkMode = true;
         Scene.Press("Jump", 2);
         Scene.Run(1.2f);
@@ -331,7 +337,9 @@ public class StoryTests
     {
         Boss<storystage7>("ChineseSimplified");
         Assert.Equal("哟，你好啊，我是这里的守关人", Scene.Shown);
-        Scene.Press("Jump", 7);
+        Scene.Press("Fire1", 1, 10);
+        Assert.Equal("你可以叫我兔君", Scene.Shown);
+        Scene.Press("Jump", 6);
         Scene.Run(0.6f);
         Assert.True(fire.start);
         Assert.Equal(4, enemy_boss2.hp);
